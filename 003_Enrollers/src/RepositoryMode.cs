@@ -1,0 +1,5 @@
+internal enum RepositoryMode
+{
+    Disabled = 0,
+    Enabled = 1
+}
