@@ -6,6 +6,21 @@ using Talritix.WinApp.Utilities;
 /// </summary>
 internal class DialogBase : Form
 {
+    /// <summary>
+    /// The dialogs are laid out in pixels for a 9 point font, which Mono measures smaller than
+    /// the 8 by 20 they were drawn with; scaled down, their table rows would no longer fit, so
+    /// they keep their pixel sizes with a 9 point font.
+    /// </summary>
+    public DialogBase()
+    {
+        Font = new System.Drawing.Font(Font.FontFamily, 9F);
+    }
+
+    /// <summary>
+    /// Takes the place of the dialogs' AutoScaleMode.Font, so that nothing is scaled (see above).
+    /// </summary>
+    protected new AutoScaleMode AutoScaleMode { get; set; }
+
     protected void WarningMessage(string message)
     {
         this.ShowWarningMessage(message);
