@@ -198,9 +198,10 @@ internal class MainForm : DialogBase
         }
     }
 
-    private Button CreateButton(string text, EventHandler onClick)
+    private Button CreateButton(string name, string text, EventHandler onClick)
     {
         Button button = new Button();
+        button.Name = name;
         button.Dock = DockStyle.Left;
         button.Size = new Size(110, 29);
         button.Text = text;
@@ -215,12 +216,12 @@ internal class MainForm : DialogBase
         groupBoxPages = new GroupBox();
         listViewPages = new ListView();
         panelFooter = new Panel();
-        buttonSolution = CreateButton("Solution...", OnSolutionClick);
-        buttonOpen = CreateButton("Open...", OnOpenClick);
-        buttonBrowser = CreateButton("Browser", OnBrowserClick);
-        buttonAdd = CreateButton("Add...", OnAddClick);
-        buttonEdit = CreateButton("Edit...", OnEditClick);
-        buttonGenerate = CreateButton("Generate", OnGenerateClick);
+        buttonSolution = CreateButton("buttonSolution", "Solution...", OnSolutionClick);
+        buttonOpen = CreateButton("buttonOpen", "Open...", OnOpenClick);
+        buttonBrowser = CreateButton("buttonBrowser", "Browser", OnBrowserClick);
+        buttonAdd = CreateButton("buttonAdd", "Add...", OnAddClick);
+        buttonEdit = CreateButton("buttonEdit", "Edit...", OnEditClick);
+        buttonGenerate = CreateButton("buttonGenerate", "Generate", OnGenerateClick);
         panelContent.SuspendLayout();
         groupBoxPages.SuspendLayout();
         panelFooter.SuspendLayout();
