@@ -1,5 +1,5 @@
-using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text.RegularExpressions;
 using OpenQA.Selenium;
@@ -90,7 +90,7 @@ namespace Talritix.Enrollers
 
             try
             {
-                var webElements = webDriver.FindElements(locator);
+                ReadOnlyCollection<IWebElement> webElements = webDriver.FindElements(locator);
 
                 return webElements.Count == 1 && !webElements[0].Equals(webElement) ? 0 : webElements.Count;
             }
