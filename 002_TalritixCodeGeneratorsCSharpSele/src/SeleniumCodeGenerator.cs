@@ -299,9 +299,12 @@ namespace Talritix.CodeGenerators.CSharp.Selenium
             code.AppendLine("    {");
         }
 
+        /// <summary>
+        /// Ends the class and gives the code with "\n" line ends throughout, as the lines joined above.
+        /// </summary>
         private static string CloseClass(StringBuilder code)
         {
-            return code.AppendLine("    }").AppendLine("}").ToString();
+            return code.AppendLine("    }").AppendLine("}").ToString().Replace("\r\n", "\n");
         }
 
         private string Fill(string text)
