@@ -94,30 +94,30 @@ namespace Talritix.CodeGenerators.CSharp.Playwright
         {
             foreach ((string path, string template) in Templates())
             {
-                Write(path, Fill(template));
+                CodeGeneratorUtilities.WriteSolutionFile(_configuration, path, CodeGeneratorUtilities.FillTemplate(template, _configuration));
             }
 
             foreach (CodeFolders folder in Enum.GetValues(typeof(CodeFolders)))
             {
-                Directory.CreateDirectory(FullPath(ApiFolder + "/" + folder));
+                Directory.CreateDirectory(CodeGeneratorUtilities.GetSolutionPath(_configuration, ApiFolder + "/" + folder));
             }
 
             foreach (TestFolders folder in Enum.GetValues(typeof(TestFolders)))
             {
-                Directory.CreateDirectory(FullPath(TestsFolder + "/" + folder));
+                Directory.CreateDirectory(CodeGeneratorUtilities.GetSolutionPath(_configuration, TestsFolder + "/" + folder));
             }
 
-            ConfigurationFile.Write(FullPath("$Company$$Project$.cfg"), _configuration, _objectRepository);
+            ConfigurationFile.Write(CodeGeneratorUtilities.GetSolutionPath(_configuration, "$Company$$Project$.cfg"), _configuration, _objectRepository);
 
             foreach (ObjectRepositoryPage page in _objectRepository.Pages)
             {
-                Write($"{ApiFolder}/{CodeFolders.Pages}/{page.Name}.cs", PageCode(page));
-                Write($"{TestsFolder}/{TestFolders.UITests}/{page.Name}Tests.cs", TestCode(page));
+                CodeGeneratorUtilities.WriteSolutionFile(_configuration, $"{ApiFolder}/{CodeFolders.Pages}/{page.Name}.cs", PageCode(page));
+                CodeGeneratorUtilities.WriteSolutionFile(_configuration, $"{TestsFolder}/{TestFolders.UITests}/{page.Name}Tests.cs", TestCode(page));
 
                 if (page.Model)
                 {
-                    Write($"{ApiFolder}/{CodeFolders.Models}/{page.Name}Model.cs", ModelCode(page));
-                    Write($"{TestsFolder}/{TestFolders.Factories}/{page.Name}ModelFactory.cs", FactoryCode(page));
+                    CodeGeneratorUtilities.WriteSolutionFile(_configuration, $"{ApiFolder}/{CodeFolders.Models}/{page.Name}Model.cs", ModelCode(page));
+                    CodeGeneratorUtilities.WriteSolutionFile(_configuration, $"{TestsFolder}/{TestFolders.Factories}/{page.Name}ModelFactory.cs", FactoryCode(page));
                 }
             }
         }
@@ -149,22 +149,8 @@ namespace Talritix.CodeGenerators.CSharp.Playwright
             return _objectRepository.Pages.Find(t => t.Name == pageName);
         }
 
-        private string Fill(string text)
-        {
-            return text.Replace("$Company$", _configuration.Company).Replace("$Project$", _configuration.Project).Replace("$ApplicationUrl$", _configuration.ApplicationUrl).Replace("$BrowserType$", _configuration.Enroller.BrowserType);
-        }
 
-        private string FullPath(string relativePath)
-        {
-            return Path.Combine(_configuration.SolutionPath, Fill(relativePath).Replace('/', Path.DirectorySeparatorChar));
-        }
 
-        private void Write(string relativePath, string text)
-        {
-            string path = FullPath(relativePath);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, text);
-        }
 
         /// <summary>
         /// The page class: its Url, a Web* property per control, a property per member, the wait
@@ -190,14 +176,14 @@ namespace Talritix.CodeGenerators.CSharp.Playwright
             if (page.Url != null)
             {
                 code.Line();
-                code.Line($"public override string Url => {Literal(page.Url)};", 2);
+                code.Line($"public override string Url => {CodeGeneratorUtilities.Literal(page.Url)};", 2);
             }
 
             foreach (ObjectRepositoryControl control in page.Controls)
             {
                 string webType = WebType(control);
                 code.Line();
-                code.Line($"public {webType} {control.Name} => new {webType}(Locators.Find(Page, {Literal(control.How)}, {Literal(control.Using)}));", 2);
+                code.Line($"public {webType} {control.Name} => new {webType}(Locators.Find(Page, {CodeGeneratorUtilities.Literal(control.How)}, {CodeGeneratorUtilities.Literal(control.Using)}));", 2);
             }
 
             foreach (ObjectRepositoryMember member in page.Members)
@@ -250,11 +236,11 @@ namespace Talritix.CodeGenerators.CSharp.Playwright
             switch ((SynchronizerTypes)Enum.Parse(typeof(SynchronizerTypes), synchronizer.How))
             {
                 case SynchronizerTypes.css:
-                    return $"await WaitForCssAsync({Literal(synchronizer.Using)});";
+                    return $"await WaitForCssAsync({CodeGeneratorUtilities.Literal(synchronizer.Using)});";
                 case SynchronizerTypes.TitleContains:
-                    return $"await WaitForTitleAsync({Literal(synchronizer.Using)});";
+                    return $"await WaitForTitleAsync({CodeGeneratorUtilities.Literal(synchronizer.Using)});";
                 case SynchronizerTypes.UrlContains:
-                    return $"await WaitForUrlAsync({Literal(synchronizer.Using)});";
+                    return $"await WaitForUrlAsync({CodeGeneratorUtilities.Literal(synchronizer.Using)});";
                 default:
                     return $"await {synchronizer.Using}.WaitAsync();";
             }
@@ -390,10 +376,6 @@ namespace Talritix.CodeGenerators.CSharp.Playwright
             return control.Type == nameof(ControlTypes.Generic) || control.Type == nameof(ControlTypes.Null) ? "WebControl" : "Web" + control.Type;
         }
 
-        private static string Literal(string value)
-        {
-            return "\"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
-        }
 
         /// <summary>
         /// Builds one file of the form: usings, a namespace and one class with a summary.

@@ -85,32 +85,32 @@ namespace Talritix.CodeGenerators.CSharp.Selenium
         {
             foreach ((string template, string path) in SolutionFiles)
             {
-                WriteFile(path, Fill(Resources.ResourceManager.GetString(template, Resources.Culture)));
+                CodeGeneratorUtilities.WriteSolutionFile(_configuration, path, CodeGeneratorUtilities.FillTemplate(Resources.ResourceManager.GetString(template, Resources.Culture), _configuration));
             }
 
             foreach (CodeFolders folder in Enum.GetValues(typeof(CodeFolders)))
             {
-                Directory.CreateDirectory(FullPath(ApiFolder + folder));
+                Directory.CreateDirectory(CodeGeneratorUtilities.GetSolutionPath(_configuration, ApiFolder + folder));
             }
 
             foreach (TestFolders folder in Enum.GetValues(typeof(TestFolders)))
             {
-                Directory.CreateDirectory(FullPath(TestsFolder + folder));
+                Directory.CreateDirectory(CodeGeneratorUtilities.GetSolutionPath(_configuration, TestsFolder + folder));
             }
 
-            ConfigurationFile.Write(FullPath("$Company$$Project$.cfg"), _configuration, _objectRepository);
+            ConfigurationFile.Write(CodeGeneratorUtilities.GetSolutionPath(_configuration, "$Company$$Project$.cfg"), _configuration, _objectRepository);
 
             foreach (ObjectRepositoryPage page in _objectRepository.Pages)
             {
-                WriteFile(ApiFolder + CodeFolders.Pages + "/" + page.Name + ".cs", GeneratePagePreview(page.Name));
+                CodeGeneratorUtilities.WriteSolutionFile(_configuration, ApiFolder + CodeFolders.Pages + "/" + page.Name + ".cs", GeneratePagePreview(page.Name));
 
                 if (page.Model)
                 {
-                    WriteFile(ApiFolder + CodeFolders.Models + "/" + page.Name + "Model.cs", GenerateModelPreview(page.Name));
-                    WriteFile(TestsFolder + TestFolders.Factories + "/" + page.Name + "ModelFactory.cs", GenerateFactoryPreview(page.Name));
+                    CodeGeneratorUtilities.WriteSolutionFile(_configuration, ApiFolder + CodeFolders.Models + "/" + page.Name + "Model.cs", GenerateModelPreview(page.Name));
+                    CodeGeneratorUtilities.WriteSolutionFile(_configuration, TestsFolder + TestFolders.Factories + "/" + page.Name + "ModelFactory.cs", GenerateFactoryPreview(page.Name));
                 }
 
-                WriteFile(TestsFolder + TestFolders.UITests + "/" + page.Name + "Tests.cs", GenerateTestPreview(page.Name));
+                CodeGeneratorUtilities.WriteSolutionFile(_configuration, TestsFolder + TestFolders.UITests + "/" + page.Name + "Tests.cs", GenerateTestPreview(page.Name));
             }
         }
 
@@ -139,7 +139,7 @@ namespace Talritix.CodeGenerators.CSharp.Selenium
             {
                 string type = ControlClass(control.Type);
                 code.AppendLine();
-                code.AppendLine($"        public {type} {control.Name} => new {type}(Driver, By.{control.How}({Literal(control.Using)}));");
+                code.AppendLine($"        public {type} {control.Name} => new {type}(Driver, By.{control.How}({CodeGeneratorUtilities.Literal(control.Using)}));");
             }
 
             foreach (ObjectRepositoryMember member in page.Members)
@@ -197,7 +197,7 @@ namespace Talritix.CodeGenerators.CSharp.Selenium
             code.AppendLine("        [Fact]");
             code.AppendLine($"        public void {page.Name}Opens()");
             code.AppendLine("        {");
-            code.AppendLine($"            Browser.Open<{page.Name}>({Literal(page.Url)});");
+            code.AppendLine($"            Browser.Open<{page.Name}>({CodeGeneratorUtilities.Literal(page.Url)});");
             code.AppendLine("        }");
             return CloseClass(code);
         }
@@ -273,19 +273,15 @@ namespace Talritix.CodeGenerators.CSharp.Selenium
             switch (synchronizer.How)
             {
                 case nameof(SynchronizerTypes.css):
-                    return $"WebConditions.ElementExists(By.CssSelector({Literal(synchronizer.Using)}))(Driver)";
+                    return $"WebConditions.ElementExists(By.CssSelector({CodeGeneratorUtilities.Literal(synchronizer.Using)}))(Driver)";
                 case nameof(SynchronizerTypes.TitleContains):
                 case nameof(SynchronizerTypes.UrlContains):
-                    return $"WebConditions.{synchronizer.How}({Literal(synchronizer.Using)})(Driver)";
+                    return $"WebConditions.{synchronizer.How}({CodeGeneratorUtilities.Literal(synchronizer.Using)})(Driver)";
                 default:
                     return synchronizer.Using + ".Exists";
             }
         }
 
-        private static string Literal(string value)
-        {
-            return "\"" + (value ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
-        }
 
         private static void OpenClass(StringBuilder code, string nameSpace, string summary, string declaration)
         {
@@ -307,22 +303,7 @@ namespace Talritix.CodeGenerators.CSharp.Selenium
             return code.AppendLine("    }").AppendLine("}").ToString().Replace("\r\n", "\n");
         }
 
-        private string Fill(string text)
-        {
-            return text.Replace("$Company$", _configuration.Company).Replace("$Project$", _configuration.Project)
-                .Replace("$ApplicationUrl$", _configuration.ApplicationUrl).Replace("$BrowserType$", _configuration.Enroller.BrowserType);
-        }
 
-        private string FullPath(string path)
-        {
-            return Path.Combine(_configuration.SolutionPath, Fill(path).Replace('/', Path.DirectorySeparatorChar));
-        }
 
-        private void WriteFile(string path, string text)
-        {
-            string fullPath = FullPath(path);
-            Directory.CreateDirectory(Path.GetDirectoryName(fullPath));
-            File.WriteAllText(fullPath, text);
-        }
     }
 }

@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Talritix.Configurations;
 
 namespace Talritix.CodeGenerators
 {
@@ -23,6 +25,43 @@ namespace Talritix.CodeGenerators
         public static bool IsValidURI(string value)
         {
             return Uri.TryCreate(value, UriKind.Absolute, out Uri uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
+        }
+
+        /// <summary>
+        /// Fills the placeholders of a code generator's template (or of a file path) with the
+        /// configuration's values.
+        /// </summary>
+        public static string FillTemplate(string text, Configuration configuration)
+        {
+            return text.Replace("$Company$", configuration.Company).Replace("$Project$", configuration.Project)
+                .Replace("$ApplicationUrl$", configuration.ApplicationUrl).Replace("$BrowserType$", configuration.Enroller.BrowserType);
+        }
+
+        /// <summary>
+        /// The full path of a file of the generated solution; relativePath uses "/" and may hold
+        /// placeholders.
+        /// </summary>
+        public static string GetSolutionPath(Configuration configuration, string relativePath)
+        {
+            return Path.Combine(configuration.SolutionPath, FillTemplate(relativePath, configuration).Replace('/', Path.DirectorySeparatorChar));
+        }
+
+        /// <summary>
+        /// Writes one file of the generated solution, making its folder first.
+        /// </summary>
+        public static void WriteSolutionFile(Configuration configuration, string relativePath, string text)
+        {
+            string path = GetSolutionPath(configuration, relativePath);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, text);
+        }
+
+        /// <summary>
+        /// The C# string literal of value; null gives "".
+        /// </summary>
+        public static string Literal(string value)
+        {
+            return "\"" + (value ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
         }
     }
 }
