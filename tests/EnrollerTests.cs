@@ -128,6 +128,11 @@ public class EnrollerTests : IClassFixture<BrowserFixture>
         Assert.Equal("HomeLink UserNameTextBox", string.Join(" ", page.Controls.Take(2).Select(t => t.Name)));
         Assert.Equal(11, page.Controls.Count);
         Assert.Empty(page.Synchronizers);
+
+        // A locator whose first element another existing control already holds still keeps its other elements out.
+        page = Enroll(new ObjectRepositoryPage { Controls = { new ObjectRepositoryControl { Name = "Home", Type = "Link", How = "XPath", Using = "//nav/a" },
+            new ObjectRepositoryControl { Name = "Links", Type = "Link", How = "XPath", Using = "//nav/a | //a[text()='Forgot password?']" } } }, t => t.MergeExistingControls = true);
+        Assert.DoesNotContain(page.Controls, t => t.Name == "ForgotPasswordLink");
     }
 
     [Fact]
@@ -151,6 +156,8 @@ public class EnrollerTests : IClassFixture<BrowserFixture>
         control.SetBasedOnEnrollerPatterns(_driver, homeLink, true, "//nav", patterns);
         Assert.True(control.IsValid());
         Assert.Equal("HomeLink Link XPath //nav//a[@href]", Describe(new[] { control }));
+        // Patterns with the same search fields are one pattern, whatever their output fields.
+        Assert.Single(new HashSet<EnrollerPattern> { new EnrollerPattern { SearchUsing = "//a", Name = "A" }, new EnrollerPattern { SearchUsing = "//a", Name = "B" } });
     }
 
     [Fact]

@@ -341,6 +341,10 @@ internal class PageRepository
             "//table[thead]/tbody/tr/td/input",
             "//table/thead/tr/td/select",
             "//table[thead]/tbody/tr/td/select",
+            "//table/thead/tr/th/a",
+            "//table/thead/tr/th/button",
+            "//table/thead/tr/th/input",
+            "//table/thead/tr/th/select",
             "//input[@type='hidden']",
         };
 
@@ -374,9 +378,9 @@ internal class PageRepository
 
                 foreach (IWebElement webElementFind in webDriver.FindElements(byExpression))
                 {
-                    // Add throws when an element is already present, and the catch then moves on
-                    // to the next control, skipping the remaining elements of that locator.
-                    webElementIgnoreds.Add(webElementFind, webElementFind);
+                    // An element that is already present stays once, and the remaining elements of
+                    // that locator are still ignored.
+                    webElementIgnoreds[webElementFind] = webElementFind;
                 }
             }
             catch { continue; }

@@ -258,7 +258,7 @@ internal class RepositorySolutionGeneratorDialog : DialogBase
 
     private void OnBrowseSolutionPathClick(System.Object sender, EventArgs e)
     {
-        FolderBrowserDialog folderBrowser = new FolderBrowserDialog();
+        using FolderBrowserDialog folderBrowser = new FolderBrowserDialog();
         folderBrowser.InitialDirectory = textBoxSolutionPath.Text;
 
         if (folderBrowser.ShowDialog() is DialogResult.OK)
@@ -275,7 +275,7 @@ internal class RepositorySolutionGeneratorDialog : DialogBase
 
             // A missing key, a missing value or a non-string value all end in the catch and give
             // null.
-            RegistryKey userChoiceKey = Registry.CurrentUser.OpenSubKey(key);
+            using RegistryKey userChoiceKey = Registry.CurrentUser.OpenSubKey(key);
             object progIdValue = userChoiceKey.GetValue("ProgId");
 
             string browser = (string)progIdValue;

@@ -47,5 +47,10 @@ namespace Talritix.Enrollers
         {
             return (Description + Category + SearchHow + SearchUsing + TagName).GetHashCode();
         }
+
+        public override bool Equals(object obj)
+        {
+            return obj is EnrollerPattern other && Description == other.Description && Category == other.Category && SearchHow == other.SearchHow && SearchUsing == other.SearchUsing && TagName == other.TagName;
+        }
     }
 }
