@@ -92,7 +92,7 @@ internal class MainForm : DialogBase
 
     private void OnOpenClick(object sender, EventArgs e)
     {
-        OpenFileDialog openFileDialog = new OpenFileDialog();
+        using OpenFileDialog openFileDialog = new OpenFileDialog();
         openFileDialog.Filter = "Talritix configuration (*.cfg)|*.cfg";
 
         if (openFileDialog.ShowDialog(this) == DialogResult.OK)
