@@ -82,7 +82,7 @@ internal class MainForm : DialogBase
 
     private void OnSolutionClick(object sender, EventArgs e)
     {
-        RepositorySolutionGeneratorDialog repositorySolutionGeneratorDialog = new RepositorySolutionGeneratorDialog();
+        using RepositorySolutionGeneratorDialog repositorySolutionGeneratorDialog = new RepositorySolutionGeneratorDialog();
 
         if (repositorySolutionGeneratorDialog.ShowDialog(this) == DialogResult.OK)
         {
@@ -135,7 +135,7 @@ internal class MainForm : DialogBase
     {
         ObjectRepositoryPage objectRepositoryPage = new ObjectRepositoryPage();
 
-        RepositoryPageDialog repositoryPageDialog = new RepositoryPageDialog(_configuration, _objectRepository, objectRepositoryPage, true, _webController);
+        using RepositoryPageDialog repositoryPageDialog = new RepositoryPageDialog(_configuration, _objectRepository, objectRepositoryPage, true, _webController);
 
         if (repositoryPageDialog.ShowDialog(this) != DialogResult.OK)
             return;
@@ -168,7 +168,7 @@ internal class MainForm : DialogBase
 
         ObjectRepositoryPage objectRepositoryPage = (ObjectRepositoryPage)listViewPages.SelectedItems[0].Tag;
 
-        RepositoryPageDialog repositoryPageDialog = new RepositoryPageDialog(_configuration, _objectRepository, objectRepositoryPage, false, _webController);
+        using RepositoryPageDialog repositoryPageDialog = new RepositoryPageDialog(_configuration, _objectRepository, objectRepositoryPage, false, _webController);
 
         if (repositoryPageDialog.ShowDialog(this) == DialogResult.OK && !_objectRepository.Pages.Contains(objectRepositoryPage))
         {
