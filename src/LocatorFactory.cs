@@ -7,22 +7,22 @@ internal static class LocatorFactory
     /// <summary>
     /// Returns null when how is not one of the five known names.
     /// </summary>
-    internal static By CreateLocator(string how, string eexpression)
+    internal static By CreateLocator(string how, string expression)
     {
         if (how == ControlHows.Id.ToString())
-            return By.Id(eexpression);
+            return By.Id(expression);
 
         if (how == ControlHows.Name.ToString())
-            return By.Name(eexpression);
+            return By.Name(expression);
 
         if (how == ControlHows.ClassName.ToString())
-            return By.ClassName(eexpression);
+            return By.ClassName(expression);
 
         if (how == ControlHows.CssSelector.ToString())
-            return By.CssSelector(eexpression);
+            return By.CssSelector(expression);
 
         if (how == ControlHows.XPath.ToString())
-            return By.XPath(eexpression);
+            return By.XPath(expression);
 
         return null;
     }
@@ -36,9 +36,9 @@ internal static class LocatorFactory
         if (string.IsNullOrWhiteSpace(value))
             return value;
 
-        string startUnicodeInterval = @"[\uE000-\uF8FF]";
+        string privateUseCharacters = @"[\uE000-\uF8FF]";
 
-        value = Regex.Replace(value, startUnicodeInterval, "").Trim();
+        value = Regex.Replace(value, privateUseCharacters, "").Trim();
 
         return value;
     }

@@ -185,7 +185,7 @@ internal class PageRepository
     /// </summary>
     internal void BuildPageName(IWebDriver webDriver)
     {
-        List<string> pageCaptionsXpathUseds = new List<string>();
+        List<string> pageCaptions = new List<string>();
 
         foreach (string pageDefaultCaptionXpath in NameSelectors.Trim().Split("|", StringSplitOptions.RemoveEmptyEntries).ToList())
         {
@@ -196,13 +196,13 @@ internal class PageRepository
 
             if (pageDefaultCaptionXpathNormalized == "//title")
             {
-                pageCaptionsXpathUseds.Add(PageTitle);
+                pageCaptions.Add(PageTitle);
                 continue;
             }
 
             if (pageDefaultCaptionXpathNormalized == "//url")
             {
-                pageCaptionsXpathUseds.Add(PagePath);
+                pageCaptions.Add(PagePath);
                 continue;
             }
 
@@ -215,7 +215,7 @@ internal class PageRepository
                     if (string.IsNullOrWhiteSpace(webElement.Text.Trim()))
                         continue;
 
-                    pageCaptionsXpathUseds.Add(webElement.Text.Trim());
+                    pageCaptions.Add(webElement.Text.Trim());
 
                     break;
                 }
@@ -227,8 +227,8 @@ internal class PageRepository
         // Pascal casing.
         string pageNameCustom = PageTitle;
 
-        if (pageCaptionsXpathUseds.Count > 0)
-            pageNameCustom = string.Join(" ", pageCaptionsXpathUseds);
+        if (pageCaptions.Count > 0)
+            pageNameCustom = string.Join(" ", pageCaptions);
 
         pageNameCustom = pageNameCustom + " Page";
 
@@ -329,7 +329,7 @@ internal class PageRepository
     /// Collects elements that are excluded from enrollment: controls inside table header and body
     /// cells, hidden inputs, and everything under ScopeXPath.
     /// </summary>
-    internal By GetTableActionLocator()
+    internal By GetIgnoredControlLocator()
     {
         List<string> pageDefaultIgnoredXpaths = new List<string>
         {
@@ -363,10 +363,10 @@ internal class PageRepository
     {
         By pageDefaultControlXpath = GetFormControlLocator();
 
-        By pageDefaultIgnoredXpath = GetTableActionLocator();
+        By pageDefaultIgnoredXpath = GetIgnoredControlLocator();
 
         // The dictionary is used as a set for lookup.
-        Dictionary<IWebElement, IWebElement> webElementIgnoreds = webDriver.FindElements(pageDefaultIgnoredXpath).ToDictionary(t => t, t => t);
+        Dictionary<IWebElement, IWebElement> ignoredWebElements = webDriver.FindElements(pageDefaultIgnoredXpath).ToDictionary(t => t, t => t);
         
         foreach (PageControl objectRepositoryControl in Controls)
         {
@@ -380,7 +380,7 @@ internal class PageRepository
                 {
                     // An element that is already present stays once, and the remaining elements of
                     // that locator are still ignored.
-                    webElementIgnoreds[webElementFind] = webElementFind;
+                    ignoredWebElements[webElementFind] = webElementFind;
                 }
             }
             catch { continue; }
@@ -398,7 +398,7 @@ internal class PageRepository
                 {
                     try
                     {
-                        if (webElementIgnoreds.ContainsKey(webElement))
+                        if (ignoredWebElements.ContainsKey(webElement))
                             continue;
 
                         PageControl objectRepositoryControl = new PageControl();
@@ -432,10 +432,10 @@ internal class PageRepository
             Controls.Add(objectControl);
     }
 
-    internal void AddEnrollerPattern(EnrollerPattern EnrollerPattern)
+    internal void AddEnrollerPattern(EnrollerPattern enrollerPattern)
     {
-        if (!EnrollerPatterns.Any(t => t.GetHashCode() == EnrollerPattern.GetHashCode()))
-            EnrollerPatterns.Add(EnrollerPattern);
+        if (!EnrollerPatterns.Any(t => t.GetHashCode() == enrollerPattern.GetHashCode()))
+            EnrollerPatterns.Add(enrollerPattern);
     }
 
     /// <summary>
