@@ -164,11 +164,11 @@ internal class RepositoryPageDialog : DialogBase
     {
         this.ButtonEdit_Click(null, null);
     }
-    private void PanelListViews_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
+    private void ListViewSynchronizers_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
     {
         this.ButtonEdit_Click(null, null);
     }
-    private void PanelList_MouseDoubleClick(System.Object sender, System.Windows.Forms.MouseEventArgs e)
+    private void ListViewMembers_MouseDoubleClick(System.Object sender, System.Windows.Forms.MouseEventArgs e)
     {
         this.ButtonEdit_Click(null, null);
     }
@@ -201,9 +201,9 @@ internal class RepositoryPageDialog : DialogBase
             // New synchronizers start with css as their How.
             objectRepositorySynchronizer.How = SynchronizerTypes.css.ToString();
 
-            var progressDlg = new SynchronizerDialog(this._objectRepositoryPage, objectRepositorySynchronizer, this.TopMost);
+            var synchronizerDialog = new SynchronizerDialog(this._objectRepositoryPage, objectRepositorySynchronizer, this.TopMost);
 
-            if (progressDlg.ShowDialog() == DialogResult.OK)
+            if (synchronizerDialog.ShowDialog() == DialogResult.OK)
             {
                 // Duplicates are detected after the dialog closes, so the user can edit freely; a
                 // duplicate is discarded with a warning and the list is left unchanged.
@@ -223,9 +223,9 @@ internal class RepositoryPageDialog : DialogBase
         {
             var objectRepositoryMember = new ObjectRepositoryMember();
 
-            var progressDlg = new MemberDialog(this._objectRepository, this._objectRepositoryPage, objectRepositoryMember, this.TopMost);
+            var memberDialog = new MemberDialog(this._objectRepository, this._objectRepositoryPage, objectRepositoryMember, this.TopMost);
 
-            if (progressDlg.ShowDialog() == DialogResult.OK)
+            if (memberDialog.ShowDialog() == DialogResult.OK)
             {
                 if (!this._objectRepositoryPage.IsMemberAdded(objectRepositoryMember))
                 {
@@ -251,9 +251,9 @@ internal class RepositoryPageDialog : DialogBase
             objectRepositoryControl.Using = string.Empty;
             objectRepositoryControl.Target = string.Empty;
 
-            var progressDlg = new ControlDialog(this._configuration, this._objectRepository, objectRepositoryControl, this.TopMost);
+            var controlDialog = new ControlDialog(this._configuration, this._objectRepository, objectRepositoryControl, this.TopMost);
 
-            if (progressDlg.ShowDialog() == DialogResult.OK)
+            if (controlDialog.ShowDialog() == DialogResult.OK)
             {
                 if (!this._objectRepositoryPage.IsControlAdded(objectRepositoryControl))
                 {
@@ -274,18 +274,18 @@ internal class RepositoryPageDialog : DialogBase
         {
             if (this.listViewSynchronizers.SelectedItems.Count > 0)
             {
-                var _objectRepositorySynchronizer = new ObjectRepositorySynchronizer();
+                var synchronizerKey = new ObjectRepositorySynchronizer();
 
-                _objectRepositorySynchronizer.How = this.listViewSynchronizers.SelectedItems[0].SubItems[1].Text;
-                _objectRepositorySynchronizer.Using = this.listViewSynchronizers.SelectedItems[0].SubItems[2].Text;
+                synchronizerKey.How = this.listViewSynchronizers.SelectedItems[0].SubItems[1].Text;
+                synchronizerKey.Using = this.listViewSynchronizers.SelectedItems[0].SubItems[2].Text;
             
                 // The row's How and Using form a lookup key; the dialog receives the object
                 // returned from the page, not this key object.
-                var objectRepositorySynchronizer = this._objectRepositoryPage.GetSynchronizer(_objectRepositorySynchronizer);
+                var objectRepositorySynchronizer = this._objectRepositoryPage.GetSynchronizer(synchronizerKey);
 
-                var progressDlg = new SynchronizerDialog(this._objectRepositoryPage, objectRepositorySynchronizer, this.TopMost);
+                var synchronizerDialog = new SynchronizerDialog(this._objectRepositoryPage, objectRepositorySynchronizer, this.TopMost);
 
-                if (progressDlg.ShowDialog() == DialogResult.OK)
+                if (synchronizerDialog.ShowDialog() == DialogResult.OK)
                 {
                     this.SelectItem(this.listViewSynchronizers, 2, objectRepositorySynchronizer.Using);
                 }
@@ -295,17 +295,17 @@ internal class RepositoryPageDialog : DialogBase
         {
             if (this.listViewMembers.SelectedItems.Count > 0)
             {
-                var _objectRepositoryMember = new ObjectRepositoryMember();
+                var memberKey = new ObjectRepositoryMember();
 
                 // Members are looked up by Name and Page, the two columns the list shows.
-                _objectRepositoryMember.Name = this.listViewMembers.SelectedItems[0].SubItems[1].Text;
-                _objectRepositoryMember.Page = this.listViewMembers.SelectedItems[0].SubItems[2].Text;
+                memberKey.Name = this.listViewMembers.SelectedItems[0].SubItems[1].Text;
+                memberKey.Page = this.listViewMembers.SelectedItems[0].SubItems[2].Text;
 
-                var objectRepositoryMember = this._objectRepositoryPage.GetMember(_objectRepositoryMember);
+                var objectRepositoryMember = this._objectRepositoryPage.GetMember(memberKey);
 
-                var progressDlg = new MemberDialog(this._objectRepository, this._objectRepositoryPage, objectRepositoryMember, this.TopMost);
+                var memberDialog = new MemberDialog(this._objectRepository, this._objectRepositoryPage, objectRepositoryMember, this.TopMost);
 
-                if (progressDlg.ShowDialog() == DialogResult.OK)
+                if (memberDialog.ShowDialog() == DialogResult.OK)
                 {
                     this.SelectItem(this.listViewMembers, 1, objectRepositoryMember.Name);
                 }
@@ -315,22 +315,22 @@ internal class RepositoryPageDialog : DialogBase
         {
             if (this.listViewControls.SelectedItems.Count > 0)
             {
-                var _objectRepositoryControl = new ObjectRepositoryControl();
+                var controlKey = new ObjectRepositoryControl();
 
-                _objectRepositoryControl.Name = this.listViewControls.SelectedItems[0].SubItems[1].Text;
-                _objectRepositoryControl.Type = this.listViewControls.SelectedItems[0].SubItems[2].Text;
-                _objectRepositoryControl.How = this.listViewControls.SelectedItems[0].SubItems[3].Text;
-                _objectRepositoryControl.Using = this.listViewControls.SelectedItems[0].SubItems[4].Text;
+                controlKey.Name = this.listViewControls.SelectedItems[0].SubItems[1].Text;
+                controlKey.Type = this.listViewControls.SelectedItems[0].SubItems[2].Text;
+                controlKey.How = this.listViewControls.SelectedItems[0].SubItems[3].Text;
+                controlKey.Using = this.listViewControls.SelectedItems[0].SubItems[4].Text;
             
-                var objectRepositoryControl = this._objectRepositoryPage.GetControl(_objectRepositoryControl);
+                var objectRepositoryControl = this._objectRepositoryPage.GetControl(controlKey);
 
                 // The control dialog changes this object directly, so the name is captured now and
                 // compared with the object's Name once the dialog returns OK.
                 var name = objectRepositoryControl.Name;
 
-                var progressDlg = new ControlDialog(this._configuration, this._objectRepository, objectRepositoryControl, this.TopMost);
+                var controlDialog = new ControlDialog(this._configuration, this._objectRepository, objectRepositoryControl, this.TopMost);
 
-                if (progressDlg.ShowDialog() == DialogResult.OK)
+                if (controlDialog.ShowDialog() == DialogResult.OK)
                 {
                     if (name != objectRepositoryControl.Name)
                     {
@@ -349,7 +349,7 @@ internal class RepositoryPageDialog : DialogBase
             }
         }
     }
-    private void buttonCopy_Click(object sender, System.EventArgs e)
+    private void ButtonCopy_Click(object sender, System.EventArgs e)
     {
         if (this.tabControlObjects.SelectedTab.Text == ObjectTypes.Synchronizers.ToString())
         {
@@ -382,9 +382,9 @@ internal class RepositoryPageDialog : DialogBase
                 // becomes "LoginButtonCopy". Target is not read from the row.
                 objectRepositoryControl.Name = objectRepositoryControl.Name + "Copy";
 
-                var progressDlg = new ControlDialog(this._configuration, this._objectRepository, objectRepositoryControl, this.TopMost);
+                var controlDialog = new ControlDialog(this._configuration, this._objectRepository, objectRepositoryControl, this.TopMost);
 
-                if (progressDlg.ShowDialog() == DialogResult.OK)
+                if (controlDialog.ShowDialog() == DialogResult.OK)
                 {
                     // A copy whose edited values match an existing control is rejected with a
                     // warning rather than added.
@@ -402,7 +402,7 @@ internal class RepositoryPageDialog : DialogBase
             }
         }
     }
-    private void buttonDelete_Click(object sender, System.EventArgs e)
+    private void ButtonDelete_Click(object sender, System.EventArgs e)
     {
         if (this.tabControlObjects.SelectedTab.Text == ObjectTypes.Synchronizers.ToString())
         {
@@ -696,18 +696,18 @@ internal class RepositoryPageDialog : DialogBase
     }
     private void ButtonBaseObject_Click(System.Object sender, System.EventArgs e)
     {
-        var progressDlg = new PageSelectorDialog(this._objectRepository, this.TopMost);
+        var pageSelectorDialog = new PageSelectorDialog(this._objectRepository, this.TopMost);
 
-        if (progressDlg.ShowDialog() == DialogResult.OK)
+        if (pageSelectorDialog.ShowDialog() == DialogResult.OK)
         {
-            this.textBoxBase.Text = progressDlg.PageName;
+            this.textBoxBase.Text = pageSelectorDialog.PageName;
         }
     }
     private void ButtonScan_Click(System.Object sender, System.EventArgs e)
     {  
-        var indexerDlg = new EnrollerOptionsDialog(this._configuration, this._objectRepositoryPage, this._add);
+        var enrollerOptionsDialog = new EnrollerOptionsDialog(this._configuration, this._objectRepositoryPage, this._add);
 
-        if (indexerDlg.ShowDialog() == DialogResult.OK)
+        if (enrollerOptionsDialog.ShowDialog() == DialogResult.OK)
         {
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
@@ -724,13 +724,13 @@ internal class RepositoryPageDialog : DialogBase
             // not onto _configuration itself.
             var configuration = _configuration.Copy();
 
-            configuration.Enroller.NameLocator = indexerDlg.ControlNameLocator;
+            configuration.Enroller.NameLocator = enrollerOptionsDialog.ControlNameLocator;
             
-            configuration.Enroller.IncludeControlsLocator = indexerDlg.IncludeControlsLocator;
-            configuration.Enroller.ExcludeControlsLocator = indexerDlg.ExcludeControlsLocator;
-            configuration.Enroller.PrependControlsLocator = indexerDlg.PrependControlsLocator;
-            configuration.Enroller.MergeExistingControls= indexerDlg.MergeControls;
-            configuration.Enroller.AppendNameSynchronizer = indexerDlg.AppendSelector;
+            configuration.Enroller.IncludeControlsLocator = enrollerOptionsDialog.IncludeControlsLocator;
+            configuration.Enroller.ExcludeControlsLocator = enrollerOptionsDialog.ExcludeControlsLocator;
+            configuration.Enroller.PrependControlsLocator = enrollerOptionsDialog.PrependControlsLocator;
+            configuration.Enroller.MergeExistingControls = enrollerOptionsDialog.MergeControls;
+            configuration.Enroller.AppendNameSynchronizer = enrollerOptionsDialog.AppendSelector;
 
             Enroller enroller = new Enroller(configuration, _webController.GetDriver());
 
@@ -1011,7 +1011,7 @@ internal class RepositoryPageDialog : DialogBase
     /// elements on select, removing the highlight on deselect. Does nothing without an initialized
     /// controller.
     /// </summary>
-    private void ListViewControls_SelectedIndexChanged(System.Object sender, System.Windows.Forms.ListViewItemSelectionChangedEventArgs e)
+    private void ListViewControls_ItemSelectionChanged(System.Object sender, System.Windows.Forms.ListViewItemSelectionChangedEventArgs e)
     {
         if (!this._webController.IsInitialized())
         {
@@ -1083,31 +1083,31 @@ internal class RepositoryPageDialog : DialogBase
         var codeGeneratorModelPreview = codeGenerator.GenerateModelPreview(objectRepositoryPageName);
         var codeGeneratorFactoryPreview = codeGenerator.GenerateFactoryPreview(objectRepositoryPageName);
 
-        var progressDlg = new CodePreviewDialog(this.TopMost);
+        var codePreviewDialog = new CodePreviewDialog(this.TopMost);
         
         if (codeGeneratorPagePreview != null)
         {
             // The page and model previews are added under the same title; each report is added
             // only when its generator returned something.
-            progressDlg.AddReport(objectRepositoryPageName, _configuration.CodeGenerator.CodingLanguage, codeGeneratorPagePreview);
+            codePreviewDialog.AddReport(objectRepositoryPageName, _configuration.CodeGenerator.CodingLanguage, codeGeneratorPagePreview);
         }
 
         if (codeGeneratorTestPreview != null)
         {
-            progressDlg.AddReport(objectRepositoryPageName + "Tests", _configuration.CodeGenerator.CodingLanguage, codeGeneratorTestPreview);
+            codePreviewDialog.AddReport(objectRepositoryPageName + "Tests", _configuration.CodeGenerator.CodingLanguage, codeGeneratorTestPreview);
         }
 
         if (codeGeneratorModelPreview != null)
         {
-            progressDlg.AddReport(objectRepositoryPageName, _configuration.CodeGenerator.CodingLanguage, codeGeneratorModelPreview);
+            codePreviewDialog.AddReport(objectRepositoryPageName, _configuration.CodeGenerator.CodingLanguage, codeGeneratorModelPreview);
         }
 
         if (codeGeneratorFactoryPreview != null)
         {
-            progressDlg.AddReport(objectRepositoryPageName + "ModelFactory", _configuration.CodeGenerator.CodingLanguage, codeGeneratorFactoryPreview);
+            codePreviewDialog.AddReport(objectRepositoryPageName + "ModelFactory", _configuration.CodeGenerator.CodingLanguage, codeGeneratorFactoryPreview);
         }
         
-        progressDlg.ShowDialog();
+        codePreviewDialog.ShowDialog();
     }
     /// <summary>
     /// Ctrl+A selects every row, which raises a highlight for each. Ctrl+C and Delete go to the
@@ -1127,13 +1127,13 @@ internal class RepositoryPageDialog : DialogBase
 
         if (e.Control && e.KeyCode == Keys.C)
         {
-            this.buttonCopy_Click(sender, e);
+            this.ButtonCopy_Click(sender, e);
             e.Handled = true;
         }
         
         if (e.KeyCode == Keys.Delete)
         {
-            this.buttonDelete_Click(sender, e);
+            this.ButtonDelete_Click(sender, e);
             e.Handled = true;
         }
     }
@@ -1152,19 +1152,19 @@ internal class RepositoryPageDialog : DialogBase
         // For synchronizers the Copy handler only shows a warning.
         if (e.Control && e.KeyCode == Keys.C)
         {
-            this.buttonCopy_Click(sender, e);
+            this.ButtonCopy_Click(sender, e);
             e.Handled = true;
         }
         
         if (e.KeyCode == Keys.Delete)
         {
-            this.buttonDelete_Click(sender, e);
+            this.ButtonDelete_Click(sender, e);
             e.Handled = true;
         }
     }
     private void ListViewMembers_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
     {
-        if (e.Control == true && e.KeyCode == Keys.A)
+        if (e.Control && e.KeyCode == Keys.A)
         {
             foreach (System.Windows.Forms.ListViewItem item in this.listViewMembers.Items)
             {
@@ -1174,15 +1174,15 @@ internal class RepositoryPageDialog : DialogBase
             e.Handled = true;
         }
 
-        if (e.Control == true && e.KeyCode == Keys.C)
+        if (e.Control && e.KeyCode == Keys.C)
         {
-            this.buttonCopy_Click(sender, e);
+            this.ButtonCopy_Click(sender, e);
             e.Handled = true;
         }
 
         if (e.KeyCode == Keys.Delete)
         {
-            this.buttonDelete_Click(sender, e);
+            this.ButtonDelete_Click(sender, e);
             e.Handled = true;
         }
     }
@@ -1456,7 +1456,7 @@ internal class RepositoryPageDialog : DialogBase
         this.listViewSynchronizers.TabIndex = 0;
         this.listViewSynchronizers.UseCompatibleStateImageBehavior = false;
         this.listViewSynchronizers.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ListViewSynchronizers_KeyDown);
-        this.listViewSynchronizers.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.PanelListViews_MouseDoubleClick);
+        this.listViewSynchronizers.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.ListViewSynchronizers_MouseDoubleClick);
 
         this.tabPageMembers.Controls.Add(this.listViewMembers);
         this.tabPageMembers.Location = new System.Drawing.Point(4, 29);
@@ -1475,7 +1475,7 @@ internal class RepositoryPageDialog : DialogBase
         this.listViewMembers.TabIndex = 0;
         this.listViewMembers.UseCompatibleStateImageBehavior = false;
         this.listViewMembers.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ListViewMembers_KeyDown);
-        this.listViewMembers.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.PanelList_MouseDoubleClick);
+        this.listViewMembers.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.ListViewMembers_MouseDoubleClick);
 
         this.tabPageControls.Controls.Add(this.listViewControls);
         this.tabPageControls.Location = new System.Drawing.Point(4, 29);
@@ -1493,7 +1493,7 @@ internal class RepositoryPageDialog : DialogBase
         this.listViewControls.Size = new System.Drawing.Size(710, 176);
         this.listViewControls.TabIndex = 13;
         this.listViewControls.UseCompatibleStateImageBehavior = false;
-        this.listViewControls.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.ListViewControls_SelectedIndexChanged);
+        this.listViewControls.ItemSelectionChanged += new System.Windows.Forms.ListViewItemSelectionChangedEventHandler(this.ListViewControls_ItemSelectionChanged);
         this.listViewControls.DoubleClick += new System.EventHandler(this.ListViewControls_DoubleClick);
         this.listViewControls.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ListViewControls_KeyDown);
 
@@ -1543,7 +1543,7 @@ internal class RepositoryPageDialog : DialogBase
         this.buttonDelete.TabIndex = 18;
         this.buttonDelete.Text = "Delete";
         this.buttonDelete.UseVisualStyleBackColor = true;
-        this.buttonDelete.Click += new System.EventHandler(this.buttonDelete_Click);
+        this.buttonDelete.Click += new System.EventHandler(this.ButtonDelete_Click);
 
         this.buttonCopy.Dock = System.Windows.Forms.DockStyle.Left;
         this.buttonCopy.Location = new System.Drawing.Point(188, 12);
@@ -1552,7 +1552,7 @@ internal class RepositoryPageDialog : DialogBase
         this.buttonCopy.TabIndex = 17;
         this.buttonCopy.Text = "Copy";
         this.buttonCopy.UseVisualStyleBackColor = true;
-        this.buttonCopy.Click += new System.EventHandler(this.buttonCopy_Click);
+        this.buttonCopy.Click += new System.EventHandler(this.ButtonCopy_Click);
 
         this.buttonEdit.Dock = System.Windows.Forms.DockStyle.Left;
         this.buttonEdit.Location = new System.Drawing.Point(94, 12);
