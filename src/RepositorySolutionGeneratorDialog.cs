@@ -54,40 +54,40 @@ internal class RepositorySolutionGeneratorDialog : DialogBase
         SettingsStore settingsManager = new SettingsStore();
 
         // These are the defaults used when nothing has been saved yet.
-        string SolutionPath = settingsManager.Get("SolutionPath", @"C:\");
+        string solutionPath = settingsManager.Get("SolutionPath", @"C:\");
 
-        string CodingLanguage = settingsManager.Get("CodingLanguage", "CSharp");
+        string codingLanguage = settingsManager.Get("CodingLanguage", "CSharp");
 
-        string CodingFlavour = settingsManager.Get("CodingFlavour", "Selenium");
+        string codingFlavour = settingsManager.Get("CodingFlavour", "Selenium");
 
 
-        textBoxSolutionPath.Text = SolutionPath;
+        textBoxSolutionPath.Text = solutionPath;
 
         List<string> codeGeneratorCodingLanguages = CodeGeneratorLoaders.GetCodeGeneratorsCodingLanguages();
         comboBoxCodingLanguage.Items.Clear();
         foreach (string codeGeneratorCodingLanguage in codeGeneratorCodingLanguages)
         {
-            comboBoxCodingLanguage.Items.Add(codeGeneratorCodingLanguage.ToString());
+            comboBoxCodingLanguage.Items.Add(codeGeneratorCodingLanguage);
         }
         // Setting the index raises SelectedIndexChanged, which fills the flavour list. That must
         // happen before the saved flavour is looked up below. This throws
         // ArgumentOutOfRangeException when no languages are loaded.
         comboBoxCodingLanguage.SelectedIndex = 0;
 
-        if (comboBoxCodingLanguage.SelectedText != CodingLanguage)
+        if (comboBoxCodingLanguage.SelectedText != codingLanguage)
         {
             // FindStringExact ignores case and returns -1 when the name is not found. In that case
             // the first entry stays selected.
-            int findIndex = comboBoxCodingLanguage.FindStringExact(CodingLanguage);
+            int findIndex = comboBoxCodingLanguage.FindStringExact(codingLanguage);
             if (findIndex >= 0)
             {
                 comboBoxCodingLanguage.SelectedIndex = findIndex;
             }
         }
 
-        if (comboBoxCodingFlavour.SelectedText != CodingLanguage)
+        if (comboBoxCodingFlavour.SelectedText != codingFlavour)
         {
-            int findIndex = comboBoxCodingFlavour.FindStringExact(CodingFlavour);
+            int findIndex = comboBoxCodingFlavour.FindStringExact(codingFlavour);
             if (findIndex >= 0)
             {
                 comboBoxCodingFlavour.SelectedIndex = findIndex;
@@ -276,9 +276,7 @@ internal class RepositorySolutionGeneratorDialog : DialogBase
             // A missing key, a missing value or a non-string value all end in the catch and give
             // null.
             using RegistryKey userChoiceKey = Registry.CurrentUser.OpenSubKey(key);
-            object progIdValue = userChoiceKey.GetValue("ProgId");
-
-            string browser = (string)progIdValue;
+            string browser = (string)userChoiceKey.GetValue("ProgId");
             if (!string.IsNullOrWhiteSpace(browser))
             {
                 return browser;
@@ -294,9 +292,9 @@ internal class RepositorySolutionGeneratorDialog : DialogBase
         // Index 0 throws when a language has no flavours.
         List<string> codeGeneratorCodingFlavours = CodeGeneratorLoaders.GetCodeGeneratorsCodingFlavours(comboBoxCodingLanguage.Text);
         comboBoxCodingFlavour.Items.Clear();
-        foreach (string codeGeneratorCodingFlavor in codeGeneratorCodingFlavours)
+        foreach (string codeGeneratorCodingFlavour in codeGeneratorCodingFlavours)
         {
-            comboBoxCodingFlavour.Items.Add(codeGeneratorCodingFlavor.ToString());
+            comboBoxCodingFlavour.Items.Add(codeGeneratorCodingFlavour);
         }
         comboBoxCodingFlavour.SelectedIndex = 0;
     }
