@@ -149,9 +149,6 @@ namespace Talritix.CodeGenerators.CSharp.Playwright
             return _objectRepository.Pages.Find(t => t.Name == pageName);
         }
 
-
-
-
         /// <summary>
         /// The page class: its Url, a Web* property per control, a property per member, the wait
         /// made of its synchronizers, a Click method per control with a Target and, with Model on,
@@ -375,7 +372,6 @@ namespace Talritix.CodeGenerators.CSharp.Playwright
         {
             return control.Type == nameof(ControlTypes.Generic) || control.Type == nameof(ControlTypes.Null) ? "WebControl" : "Web" + control.Type;
         }
-
 
         /// <summary>
         /// Builds one file of the form: usings, a namespace and one class with a summary.

@@ -282,7 +282,6 @@ namespace Talritix.CodeGenerators.CSharp.Selenium
             }
         }
 
-
         private static void OpenClass(StringBuilder code, string nameSpace, string summary, string declaration)
         {
             code.AppendLine();
@@ -302,8 +301,5 @@ namespace Talritix.CodeGenerators.CSharp.Selenium
         {
             return code.AppendLine("    }").AppendLine("}").ToString().Replace("\r\n", "\n");
         }
-
-
-
     }
 }
