@@ -1,5 +1,6 @@
 using System.IO;
 using System.Xml.Serialization;
+using Talritix.WebControllers;
 
 namespace Talritix.Configurations
 {
@@ -49,7 +50,7 @@ namespace Talritix.Configurations
     /// </summary>
     public class ConfigurationEnroller
     {
-        public string BrowserType { get; set; } = "Chrome";
+        public string BrowserType { get; set; } = nameof(BrowserTypes.Chrome);
 
         public string NameLocator { get; set; } = PageRepository.DefaultNameSelector;
 
