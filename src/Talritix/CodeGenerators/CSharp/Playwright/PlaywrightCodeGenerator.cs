@@ -251,9 +251,10 @@ namespace Talritix.CodeGenerators.CSharp.Playwright
         {
             CodeWriter code = new CodeWriter();
             code.OpenClass($"{Root}.Models", $"The values of the input controls of {page.Name}, for its FillForm; a null text leaves its control as it is.", $"public class {page.Name}Model");
-            foreach (ObjectRepositoryControl control in InputControls(page))
+            List<ObjectRepositoryControl> inputControls = InputControls(page).ToList();
+            foreach (ObjectRepositoryControl control in inputControls)
             {
-                if (control != InputControls(page).First())
+                if (control != inputControls[0])
                 {
                     code.Line();
                 }
